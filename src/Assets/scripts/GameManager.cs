@@ -301,7 +301,7 @@ public class GameManager : MonoBehaviour {
 
 				//-------------------------------------------------------------------//
 				if (!PlayerPrefs.HasKey ("CurrentCar")) {
-					PlayerPrefs.SetInt ("CurrentCar", 0);
+					PlayerPrefs.SetInt ("CurrentCar", 1);
 				}
 				for (int i = 1; i <= 8; i++) {
 					if (i == 1) {

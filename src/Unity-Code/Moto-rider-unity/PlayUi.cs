@@ -58,7 +58,7 @@ public class PlayUi : MonoBehaviour
 
     public MissileShooting missileshooting;
 
-    Timer timerscript;
+    AdTimer timerscript;
 
     public GameObject Tank1;
     public GameObject Tank2;
@@ -100,7 +100,7 @@ public class PlayUi : MonoBehaviour
 
     void Start()
     {
-        timerscript = (Timer)FindObjectOfType(typeof(Timer));
+        timerscript = (AdTimer)FindObjectOfType(typeof(AdTimer));
 
         mui = (MainUi)FindObjectOfType(typeof(MainUi));
 
