@@ -29,12 +29,18 @@ public abstract class Game : IDisposable
 
     protected Game()
     {
-        Host.Clear();
-        foreach (var (field, value) in statics) field.SetValue(null, value);
+        Quit();
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(7);
         output.GetStringBuilder().Clear();
         Console.SetOut(output);
+    }
+
+    /// <summary>Ends the game's process: the world and the statics go, the save stays.</summary>
+    protected static void Quit()
+    {
+        Host.Clear();
+        foreach (var (field, value) in statics) field.SetValue(null, value);
     }
 
     public void Dispose()
@@ -59,5 +65,6 @@ public abstract class Game : IDisposable
     protected static string Text(string name) => Find(name).GetComponent<Text>().text;
     protected static float Value(string name) => Find(name).GetComponent<Slider>().value;
     protected static int Int(string key) => PlayerPrefs.GetInt(key);
+    protected static T Script<T>(string name) => Find(name).GetComponent<T>();
     protected static T Field<T>(object script, string name) => (T)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script);
 }

@@ -103,7 +103,7 @@ public class HandleAds : MonoBehaviour
 
     public void PoliceRoadRiot()
     {
-        PlayerPrefs.SetString("Ad2Shown", "Yes");
+        PlayerPrefs.SetString("Ad1Shown", "Yes");
         AdsToShowList[0].SetActive(false);
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.othergame");
 
