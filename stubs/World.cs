@@ -33,7 +33,6 @@ namespace StandIn
         {
             UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
             World.EndOfFrame();
-            World.Step();
         }
 
         public static void Run(float seconds)
@@ -244,11 +243,7 @@ namespace StandIn
         internal static void Step()
         {
             realtime += Frame;
-            foreach (var b in Running().Where(b => b.awoken && !b.started).ToList())
-            {
-                b.started = true;
-                Call(b, "Start");
-            }
+            StartPending();
             fixedDue += Frame * Time.timeScale;
             while (fixedDue >= Frame - 1e-6)
             {
@@ -272,6 +267,15 @@ namespace StandIn
             EndOfFrame();
         }
 
+        static void StartPending()
+        {
+            foreach (var b in Running().Where(b => b.awoken && !b.started).ToList())
+            {
+                b.started = true;
+                Call(b, "Start");
+            }
+        }
+
         internal static void EndOfFrame()
         {
             foreach (var d in destroys.Where(d => d.at <= time + 1e-6).ToList())
@@ -290,6 +294,7 @@ namespace StandIn
             foreach (var g in Live().Where(g => g.activeInHierarchy).ToList())
                 foreach (var b in g.components.OfType<MonoBehaviour>().ToList())
                     if (g.activeInHierarchy) Awake(b);
+            StartPending();
         }
 
         static bool Live(Component c) => !c.destroyed && !c.gameObject.dying && c.gameObject.activeInHierarchy;
