@@ -22,6 +22,13 @@ public abstract class Ride : Game
         if (hold) Do("PlayerMovementSlider OnDown");
     }
 
+    /// <summary>Rides without firing until the car is wrecked, then lets the game-over panel come.</summary>
+    protected static void Crash()
+    {
+        for (int i = 0; i < 600 && Car != null; i++) Do("wait 0.1");
+        Do("wait 1.1");
+    }
+
     protected static void Steer(float x) => Do("set PlayerMovementSlider " + x.ToString(CultureInfo.InvariantCulture), "PlayerMovementSlider OnChe");
 
     /// <summary>Rides for a while, moving to the nearest lane where no missile, hurdle, bullet or close vehicle is coming,

@@ -550,11 +550,6 @@ public class PlayUi : MonoBehaviour
             PlayerPrefs.SetInt("TotalDiamonds", PlayerPrefs.GetInt("Level") * 5);
 
             PlayerPrefs.SetInt("TotalKeys", 5);
-            mui.firstKey.SetActive(true);
-            mui.secondKey.SetActive(true);
-            mui.thirdKey.SetActive(true);
-            mui.fourthKey.SetActive(true);
-            mui.fifthKey.SetActive(true);
 
             GameManager.ShowUpgradePanel = "True";
 
