@@ -72,10 +72,7 @@ namespace GoogleMobileAds.Api
 
     public class NativeExpressAdView { }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message;
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class Reward : EventArgs
     {

@@ -29,8 +29,6 @@ namespace UnityEngine
             t = Math.Clamp(t, 0f, 1f);
             return a + (b - a) * t;
         }
-
-        public override string ToString() => "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ")";
     }
 
     public struct Vector3
