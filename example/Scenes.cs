@@ -12,7 +12,6 @@ using UnityEngine.UI;
 public static class Scenes
 {
     internal static readonly AudioMixer Mixer = new AudioMixer { name = "AudioMixer" };
-    static readonly float[] Lanes = { -4.2f, -2.14f, 0f, 2.14f, 4.2f };
 
     public static void Register()
     {
