@@ -248,8 +248,8 @@ public static class Scenes
         enemy.HeliMessileRight = Body("HeliMessileRight", "BigBullet", -10f, 0.4f, 1f, heli.transform);
         enemy.HeliMessileLeft.SetActive(false);
         enemy.HeliMessileRight.SetActive(false);
-        enemy.HeliMessileInsPointLeft = Obj("HeliMessileInsPointLeft", heli.transform, x: -1f, y: 5f).transform;
-        enemy.HeliMessileInsPointRight = Obj("HeliMessileInsPointRight", heli.transform, x: 1f, y: 5f).transform;
+        enemy.HeliMessileInsPointLeft = Obj("HeliMessileInsPointLeft", heli.transform, x: -2.14f, y: 5f).transform;
+        enemy.HeliMessileInsPointRight = Obj("HeliMessileInsPointRight", heli.transform, x: 2.14f, y: 5f).transform;
         return heli;
     }
 

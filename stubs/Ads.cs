@@ -1,5 +1,6 @@
 // Stand-ins for the ad SDKs: Unity Ads (UnityEngine.Advertisements) and Google Mobile Ads (GoogleMobileAds.Api).
-// No ad network here: no video is ever ready and nothing ever loads. Only a test's own call may set the next Show's answer.
+// No ad network here: no video is ever ready and nothing ever loads; Show answers on the next frame, after it has returned.
+// Only a test's own call may set the next Show's answer.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -24,7 +25,7 @@ namespace UnityEngine.Advertisements
         {
             var result = next;
             next = ShowResult.Failed;
-            showOptions.resultCallback?.Invoke(result);
+            StandIn.World.nextFrame.Add(() => showOptions.resultCallback?.Invoke(result));
         }
 
         /// <summary>For tests only: the answer of the next Show(placement, options); afterwards it is Failed again.</summary>

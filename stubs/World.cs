@@ -51,6 +51,7 @@ namespace StandIn
             World.invokes.Clear();
             World.routines.Clear();
             World.destroys.Clear();
+            World.nextFrame.Clear();
             World.touching.Clear();
             World.pendingScene = null;
             Time.timeScale = 1;
@@ -67,6 +68,7 @@ namespace StandIn
         internal static readonly List<Routine> routines = new List<Routine>();
         internal static readonly List<(Object target, double at)> destroys = new List<(Object, double)>();
         internal static HashSet<long> touching = new HashSet<long>();
+        internal static readonly List<Action> nextFrame = new List<Action>();
         internal static bool loading;
         internal static string pendingScene;
         internal static double time, realtime;
@@ -102,7 +104,12 @@ namespace StandIn
             if (ps.Length != args.Length) return false;
             for (int i = 0; i < args.Length; i++)
                 if (args[i] is IConvertible && !ps[i].ParameterType.IsInstanceOfType(args[i]))
-                    args[i] = Convert.ChangeType(args[i], ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+                    try { args[i] = Convert.ChangeType(args[i], ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture); }
+                    catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                    {
+                        Debug.LogError(b.GetType().Name + "." + name + " takes a " + ps[i].ParameterType.Name + ", not \"" + args[i] + "\"");
+                        return true;
+                    }
             try
             {
                 var result = m.Invoke(b, args);
@@ -244,6 +251,12 @@ namespace StandIn
         {
             realtime += Frame;
             StartPending();
+            foreach (var answer in nextFrame.ToList())
+            {
+                nextFrame.Remove(answer);
+                try { answer(); }
+                catch (Exception ex) { LogException(ex, "callback"); }
+            }
             fixedDue += Frame * Time.timeScale;
             while (fixedDue >= Frame - 1e-6)
             {
@@ -283,7 +296,7 @@ namespace StandIn
                 destroys.Remove(d);
                 DestroyNow(d.target);
             }
-            if (pendingScene == null) return;
+            if (pendingScene == null) { StartPending(); return; }
             var scene = pendingScene;
             pendingScene = null;
             foreach (var g in objects.Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(g);

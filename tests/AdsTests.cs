@@ -26,12 +26,6 @@ public class AdsTests : Ride
         Do("PlayUi Restart", "PlayUi watchVideoForKeyinPlayUi");
         Assert.False(Shown("watchVideoPanel"));
         Assert.Equal(0, Int("TotalKeys"));
-        Crash();
-        Do("PlayUi OnTimerAdClick");
-        Assert.Equal("video not available", Text("RewardedOrNotResultText"));
-        Do("wait 3");
-        Assert.True(Shown("GameOverHomeBtn"));
-        Assert.Null(Car);
     }
 
     [Fact]

@@ -5,8 +5,10 @@ using Xunit;
 public class EndTests : Ride
 {
     [Fact]
-    public void P8_AWreckOffersAContinueForCoinsOnceThenTheTimerEndsTheRide()
+    public void P8_AWreckOffersAContinueForCoinsOnceThenNoVideoEndsTheRideAtTheSavedVolume()
     {
+        PlayerPrefs.SetFloat("Sfx", -5);
+        PlayerPrefs.SetFloat("Music", -15);
         Enter(hold: false);
         Crash();
         Assert.Equal(0f, Value("HealthSlider"));
@@ -28,6 +30,20 @@ public class EndTests : Ride
         Crash();
         Assert.True(Shown("GameOverAdBtn"));
         Assert.False(Shown("GameOverCoinBtn"));
+        Do("PlayUi OnTimerAdClick");
+        Assert.Equal("video not available", Text("RewardedOrNotResultText"));
+        Do("wait 3");
+        Assert.True(Shown("GameOverPanelInner") && Shown("GameOverHomeBtn") && Shown("GameOverRestartBtn"));
+        Ui.audiomixer.GetFloat("Sfx", out var sfx);
+        Ui.audiomixer.GetFloat("Music", out var music);
+        Assert.Equal((-5f, -15f), (sfx, music));
+    }
+
+    [Fact]
+    public void TheTimerRunningOutEndsTheRide()
+    {
+        Enter(hold: false);
+        Crash();
         Do("GameOverTimer OnAdTimeOver", "wait 1");
         Assert.False(Shown("GameOverTimer") || Shown("GameOverAdpanel"));
         Assert.True(Shown("GameOverPanelInner") && Shown("GameOverHomeBtn") && Shown("GameOverRestartBtn"));

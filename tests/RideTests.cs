@@ -86,18 +86,18 @@ public class RideTests : Ride
     }
 
     [Fact]
-    public void P4_ShotVehiclesCountKillsAndDropPickupsAndAnUnshotOneCostsHealth()
+    public void P4_AnUnshotVehicleCostsHealthAndLeavesNoPickupAndShotOnesCountKillsAndDropPickups()
     {
-        Enter();
+        Enter(hold: false);
+        for (int i = 0; i < 500 && Value("HealthSlider") == 10; i++) Do("wait 0.02");
+        Assert.Equal(7f, Value("HealthSlider"));
+        Assert.True(Shown("Damage"));
+        Assert.DoesNotContain(Host.Objects, g => new[] { "CoinsP", "DoubleBulletP", "MagnetP", "TwoX", "HealthP", "BoostP", "DiamondP" }.Contains(g.tag));
+
+        Do("PlayerMovementSlider OnDown");
         Dodge(10);
         Assert.True(Counted("KillScore") >= 50);
         Assert.True(int.Parse(Text("PlayCoinsText")) > 0);
-        Assert.Equal(10f, Value("HealthSlider"));
-
-        Do("PlayerMovementSlider OnUp");
-        for (int i = 0; i < 100 && Value("HealthSlider") == 10; i++) Do("wait 0.1");
-        Assert.Equal(7f, Value("HealthSlider"));
-        Assert.True(Shown("Damage"));
     }
 
     [Theory]

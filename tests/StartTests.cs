@@ -4,7 +4,7 @@ using Xunit;
 public class StartTests : Game
 {
     [Fact]
-    public void M1_FirstStartShowsTotalsAndWelcomeThenThePromotionAndTheNextStartSaysWelcomeBack()
+    public void M1_FirstStartShowsTotalsAndWelcomeThenThePromotionAndTheNextStartGreetsTheReturningRider()
     {
         Start();
         Assert.Equal("100", Text("MainTotalCoins"));
@@ -24,7 +24,7 @@ public class StartTests : Game
         Quit();
         Start();
         Assert.True(Shown("InstructionsPanel"));
-        Assert.StartsWith("welcome back", Text("InstructionsDesText"));
+        Assert.Equal("Hey Rider\n\nwelcome to\nmoto rider", Text("InstructionsDesText"));
     }
 
     [Fact]

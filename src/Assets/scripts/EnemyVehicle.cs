@@ -24,7 +24,6 @@ public class EnemyVehicle : MonoBehaviour {
 		transform.position = new Vector2 (x, y);
 		health = Health;
 		speed = GameManager.BoostIsOn ? Speed - 10 : Speed;
-		GetComponent<BoxCollider2D> ().enabled = true;
 	}
 
 	public void Boosting () {
@@ -58,6 +57,7 @@ public class EnemyVehicle : MonoBehaviour {
 		health -= damage;
 		if (health <= 0) {
 			playui.UpdateKillScore (KillScore);
+			LeavePickup ();
 			Wreck ();
 		}
 	}
@@ -65,6 +65,10 @@ public class EnemyVehicle : MonoBehaviour {
 	void Wreck () {
 		Instantiate (Resources.Load ("Explosion2"), transform.position, Quaternion.Euler (0, 0, 0));
 		Instantiate (Resources.Load ("ExplosionSfx"), transform.position, Quaternion.Euler (0, 0, 0));
+		EnemyVehiclePooling.instance.DestroyVehicle (Lane ());
+	}
+
+	void LeavePickup () {
 		float probability = Random.value;
 		string pickup = "HealthP";
 		if (probability <= 0.8f) {
@@ -81,7 +85,6 @@ public class EnemyVehicle : MonoBehaviour {
 			pickup = "DiamondP";
 		}
 		Instantiate (Resources.Load (pickup), transform.position, Quaternion.Euler (0, 0, 0));
-		EnemyVehiclePooling.instance.DestroyVehicle (Lane ());
 	}
 
 	int Lane () {

@@ -229,7 +229,7 @@ public class MainUi : MonoBehaviour
 
         else if (GameManager.WelcomeBack.Equals("Yes"))
         {
-            InstructionsDesText.text = "welcome back\n\nget ready for\nmoto rider";
+            InstructionsDesText.text = "Hey Rider\n\nwelcome to\nmoto rider";
             InstructionsPanel.SetActive(true);
             GameManager.WelcomeBack = "No";
         }
