@@ -84,7 +84,7 @@ public class EndTests : Ride
         Assert.Equal(total, Int("HighScore"));
         Assert.Equal(100 + coins + 10, Int("TotalCoins"));
         Assert.Equal("+10", Text("ResultLevelCompleteBonusText"));
-        Assert.Equal((2, 0, 5, 10), (Int("Level"), Int("CurrentLevelScore"), Int("TotalKeys"), Int("TotalDiamonds")));
+        Assert.Equal((2, 0, 5, 15), (Int("Level"), Int("CurrentLevelScore"), Int("TotalKeys"), Int("TotalDiamonds")));
         Assert.True(Shown("LevelCompleted") && Shown("GameOverHomeBtn") && Shown("GameOverRestartBtn"));
 
         Do("PlayUi Home");

@@ -121,6 +121,10 @@ public class MenuTests : Game
         Do("MainUi CarUpDown -2", "MainUi PurchaseOrSelectCar");
         Assert.Equal(1, Int("CurrentCar"));
         Assert.False(Shown("UpCarButton"));
+
+        Do("MainUi CarUpDown 1", "MainUi OnPlayPressed");
+        Assert.True(Shown("Car1") && !Shown("Car2"));
+        Assert.Equal((1, "No"), (Int("CurrentCar"), PlayerPrefs.GetString("CarNumber2Selected")));
     }
 
     [Fact]
@@ -223,6 +227,9 @@ public class MenuTests : Game
         PlayerPrefs.SetInt("CurrentArmorUpgrade", 10);
         PlayerPrefs.SetInt("CurrentBoostPickupUpgrade", 10);
         Start();
+        Do("MainUi OnWeaponClick");
+        Assert.True(Shown("SubMenuMainWeaponUpgrade"));
+        Assert.Equal("1050", Text("MainWeaponUpgradeBtnText"));
         Do("MainUi UpgradeMainWeapon", "MainUi UpgradeArmor", "MainUi UpgradeBoostPickup");
         Assert.Equal(10000 - 1050 - 1350 - 1800, Int("TotalCoins"));
         Assert.Equal((11, 11, 11), (Int("CurrentMainWeaponUpgrade"), Int("CurrentArmorUpgrade"), Int("CurrentBoostPickupUpgrade")));

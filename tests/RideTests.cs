@@ -235,8 +235,9 @@ public class RideTests : Ride
         Do("wait 0.5");
         Assert.NotNull(Host.Find("Magnet(Clone)"));
         Object.Instantiate(Resources.Load("CoinP"), new Vector3(3, 3), Quaternion.identity);
+        Object.Instantiate(Resources.Load("DiamondP"), new Vector3(-3, 3), Quaternion.identity);
         Do("wait 1.5");
-        Assert.Equal("4", Text("PlayCoinsText"));
+        Assert.Equal("6", Text("PlayCoinsText"));
 
         Drop("DoubleBulletP");
         Do("wait 0.3");

@@ -232,6 +232,7 @@ public class PlayerManager : MonoBehaviour {
 		else if (other.CompareTag("DiamondP"))
 		{
             Debug.Log("Add One Diamond");
+                  playui.UpdatePlayCoins();
              Destroy(other.gameObject);
 		}
 

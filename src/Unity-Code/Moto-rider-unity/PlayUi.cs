@@ -547,7 +547,7 @@ public class PlayUi : MonoBehaviour
             PlayerPrefs.SetInt("CurrentLevelScore", 0);
             LevelCompleted.SetActive(true);
 
-            PlayerPrefs.SetInt("TotalDiamonds", PlayerPrefs.GetInt("Level") * 5);
+            PlayerPrefs.SetInt("TotalDiamonds", PlayerPrefs.GetInt("TotalDiamonds") + PlayerPrefs.GetInt("Level") * 5);
 
             PlayerPrefs.SetInt("TotalKeys", 5);
 

@@ -206,6 +206,7 @@ public class BigEnemy : MonoBehaviour
             {
                 Instantiate(Resources.Load("ExplosionTank"), new Vector3((transform.position.x), (transform.position.y + 1), transform.position.z), Quaternion.Euler(0, 0, 0));
                
+                Instantiate(Resources.Load("ExplosionSfx"), new Vector3((transform.position.x), (transform.position.y + 1), transform.position.z), Quaternion.Euler(0, 0, 0));
                 PlayerPrefs.SetString("IsBigEnemyDestroyed", "Yes");
                 if (gameObject.name.Equals("BigEnemyTank1"))
                 {
@@ -285,6 +286,7 @@ public class BigEnemy : MonoBehaviour
             {
                 Instantiate(Resources.Load("ExplosionTank"), new Vector3((transform.position.x), (transform.position.y + 1), transform.position.z), Quaternion.Euler(0, 0, 0));
              
+                Instantiate(Resources.Load("ExplosionSfx"), new Vector3((transform.position.x), (transform.position.y + 1), transform.position.z), Quaternion.Euler(0, 0, 0));
                 PlayerPrefs.SetString("IsBigEnemyDestroyed", "Yes");
                 if (gameObject.name.Equals("BigEnemyTank1"))
                 {

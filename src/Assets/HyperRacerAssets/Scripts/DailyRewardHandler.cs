@@ -104,7 +104,7 @@ public class DailyRewardHandler : MonoBehaviour
 
 
                 System.TimeSpan diffHour = System.DateTime.Now.Subtract(oldDate);
-                RewardInNext.text = "time left " + (23 - diffHour.Hours).ToString() + " : " + (59 - diffHour.Minutes).ToString() + " : " + (60 - diffHour.Seconds).ToString();
+                RewardInNext.text = "time left " + (23 - diffHour.Hours).ToString() + " : " + (59 - diffHour.Minutes).ToString() + " : " + (59 - diffHour.Seconds).ToString();
                 if (diffHour.Days >= 1)
                 {
 

@@ -397,7 +397,7 @@ public class MainUi : MonoBehaviour
             MainEarnCoins.SetActive(true);
         }
         #region UpgradebtnHandles
-        if (PlayerPrefs.GetInt("CurrentMainWeaponUpgrade") <= 4)
+        if (PlayerPrefs.GetInt("CurrentMainWeaponUpgrade") <= 8)
         {
             MainWeaponUpgrade[PlayerPrefs.GetInt("CurrentMainWeaponUpgrade") - 1].SetActive(true);
             MainWeaponLevelFillImage.fillAmount = PlayerPrefs.GetFloat("MainWeaponLevel");
@@ -761,6 +761,10 @@ public class MainUi : MonoBehaviour
         GameManager.Instance.PlayBgMusic();
         if (PlayerPrefs.GetInt("TotalKeys") > 0)
         {
+            if (!PlayerPrefs.GetString("CarNumber" + CurrentCarShowing + "Selected").Equals("Yes"))
+            {
+                CurrentCarShowing = PlayerPrefs.GetInt("CurrentCar");
+            }
             PlayerPrefs.SetString("CarNumber" + CurrentCarShowing + "Selected", "Yes");
             PlayerPrefs.SetInt("CurrentCar", CurrentCarShowing);
             SceneManager.LoadScene("Play");
@@ -994,7 +998,7 @@ public class MainUi : MonoBehaviour
     //Making SubMenu Start UI
     public void OnWeaponClick()
     {
-        if (PlayerPrefs.GetInt("CurrentMainWeaponUpgrade") <= 4)
+        if (PlayerPrefs.GetInt("CurrentMainWeaponUpgrade") <= 8)
         {
             Upgrades.SetActive(false);
             SubMenuMainWeaponUpgrade.SetActive(true);
@@ -1704,7 +1708,7 @@ public class MainUi : MonoBehaviour
             CarCoinImage.SetActive(false);
             CarCoinTextObj.SetActive(false);
             CarSelectTextObj.SetActive(true);
-            CarCoinTextObj.GetComponent<Text>().text = "Select";
+            CarSelectTextObj.GetComponent<Text>().text = "Select";
         }
         else
         {
@@ -1789,6 +1793,7 @@ public class MainUi : MonoBehaviour
         else if (PlayerPrefs.GetInt("Car" + CurrentCarShowing + "UpgradedAmount") <= PlayerPrefs.GetInt("TotalDiamonds"))
         {
             PlayerPrefs.SetInt("TotalDiamonds", PlayerPrefs.GetInt("TotalDiamonds") - PlayerPrefs.GetInt("Car" + CurrentCarShowing + "UpgradedAmount"));
+            diamondtext.text = PlayerPrefs.GetInt("TotalDiamonds").ToString();
             PlayerPrefs.SetString("CarNumber" + CurrentCarShowing + "Selected", "Yes");
             PlayerPrefs.SetInt("CurrentCar", CurrentCarShowing);
             CarUpDown(0);
