@@ -17,8 +17,6 @@ public class MissileShooting : MonoBehaviour {
 	if(PlayerPrefs.GetString("IsPlayTutorial").Equals("No"))
 	StartCoroutine("FireMissile");
 
-	int CurrentCar = PlayerPrefs.GetInt ("CurrentCar");
-
 	Player = GameObject.FindGameObjectWithTag ("Player");
 
 	}

@@ -29,8 +29,6 @@ public class PlayerManager : MonoBehaviour {
 
 	void Awake () {
 	
-		int CurrentCar = PlayerPrefs.GetInt ("CurrentCar");
-		
 		if(PlayerPrefs.GetString("IsSideWeaponUpgraded").Equals("Yes"))
 		{
 		Pistols.SetActive(true);	

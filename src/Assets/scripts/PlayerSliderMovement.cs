@@ -34,7 +34,6 @@ public class PlayerSliderMovement : MonoBehaviour {
         PlayerMovementSlider.value = 0;
 
         playermanager = (PlayerManager)FindObjectOfType(typeof(PlayerManager));
-        int CurrentIndex = PlayerPrefs.GetInt("CurrentCar");
         ChildCarAnimator = playermanager.gameObject.GetComponentInChildren<Animator>();
 
         FireAudio = GetComponent<AudioSource>();
@@ -174,7 +173,6 @@ public class PlayerSliderMovement : MonoBehaviour {
 
     private void FiringPD()
     {
-        int CurrentIndex = PlayerPrefs.GetInt("CurrentCar");
        
         
             ins(new Vector2(playermanager.gameObject.transform.position.x + 0.75f, playermanager.gameObject.transform.position.y + 1.5f), Quaternion.Euler(0, 0, -4));
@@ -195,7 +193,6 @@ public class PlayerSliderMovement : MonoBehaviour {
     private void TrippleFiring()
     {
        
-        int CurrentIndex = PlayerPrefs.GetInt("CurrentCar");
         GameObject obj = BulletPooling.instance.GetRegulerBulletToPooled();
         if (obj == null)
         {
@@ -240,7 +237,6 @@ public class PlayerSliderMovement : MonoBehaviour {
     private void DoubleFiring()
     {
        
-        int CurrentIndex = PlayerPrefs.GetInt("CurrentCar");
         GameObject obj = BulletPooling.instance.GetRegulerBulletToPooled();
         if (obj == null)
         {
@@ -286,7 +282,6 @@ public class PlayerSliderMovement : MonoBehaviour {
     private void FourFiring()
     {
        
-        int CurrentIndex = PlayerPrefs.GetInt("CurrentCar");
         GameObject obj = BulletPooling.instance.GetRegulerBulletToPooled();
         if (obj == null)
         {
@@ -335,7 +330,6 @@ public class PlayerSliderMovement : MonoBehaviour {
     private void Firing()
     {
        
-        int CurrentIndex = PlayerPrefs.GetInt("CurrentCar");
         GameObject obj = BulletPooling.instance.GetRegulerBulletToPooled();
         if (obj == null)
         {
@@ -366,7 +360,6 @@ public class PlayerSliderMovement : MonoBehaviour {
     private void MachineGunFiring()
     {
 
-        int CurrentIndex = PlayerPrefs.GetInt("CurrentCar");
         GameObject obj = BulletPooling.instance.GetMachineGunBulletToPooled();
         if (obj == null)
         {
@@ -382,7 +375,6 @@ public class PlayerSliderMovement : MonoBehaviour {
     private void DroneFiring()
     {
 
-        int CurrentIndex = PlayerPrefs.GetInt("CurrentCar");
         GameObject obj = BulletPooling.instance.GetDroneBulletToPooled();
         if (obj == null)
         {
@@ -397,8 +389,6 @@ public class PlayerSliderMovement : MonoBehaviour {
 
     public IEnumerator BulletShootsCo()
     {
-        int CurrentIndex = PlayerPrefs.GetInt("CurrentCar");
-
         BulletShoots = 2;
         yield return new WaitForSeconds(doublebulletstime);
         BulletShoots = 1;
