@@ -13,7 +13,7 @@ public class HandleAds : MonoBehaviour
 
     public Text InstructionsDesText;
 
-    List<GameObject> ii = new List<GameObject>();
+    List<GameObject> AdsNotShown = new List<GameObject>();
 
     void Start()
     {
@@ -38,7 +38,7 @@ public class HandleAds : MonoBehaviour
             {
                 if (PlayerPrefs.GetString("Ad" + i + "Shown").Equals("No"))
                 {
-                    ii.Add(AdsToShowList[i - 1]);
+                    AdsNotShown.Add(AdsToShowList[i - 1]);
                 }
             }
 
@@ -48,9 +48,9 @@ public class HandleAds : MonoBehaviour
 
             RefreshPanel.SetActive(false);
 
-            if (ii.Count != 0)
+            if (AdsNotShown.Count != 0)
             {
-                ii[Random.Range(0,ii.Count)].SetActive(true);
+                AdsNotShown[Random.Range(0,AdsNotShown.Count)].SetActive(true);
             }
             else
             {
@@ -108,7 +108,7 @@ public class HandleAds : MonoBehaviour
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.othergame");
 
 
-        ii.Clear();
+        AdsNotShown.Clear();
         ShowInstructions();
     }
 

@@ -54,7 +54,7 @@ public class PlayUi : MonoBehaviour
 
     int CoinsToAdAmount = 1;
     
-    bool st;
+    bool IsDirectResult;
 
     public MissileShooting missileshooting;
 
@@ -457,7 +457,7 @@ public class PlayUi : MonoBehaviour
                 LevelSlider.value += i;
             }
 
-            if (!st)
+            if (!IsDirectResult)
                 yield return new WaitForSecondsRealtime(0.00000001f);
             else
                 yield return new WaitForSecondsRealtime(0);
@@ -468,7 +468,7 @@ public class PlayUi : MonoBehaviour
         if (LevelSlider.value <= LevelSlider.maxValue)
             LevelSlider.value = PlayerPrefs.GetInt("CurrentLevelScore") + ResultDistanceCover;
 
-        if (!st)
+        if (!IsDirectResult)
             yield return new WaitForSecondsRealtime(0.1f);
         else
             yield return new WaitForSecondsRealtime(0);
@@ -484,7 +484,7 @@ public class PlayUi : MonoBehaviour
                 LevelSlider.value += i;
             }
 
-            if (!st)
+            if (!IsDirectResult)
                 yield return new WaitForSecondsRealtime(0.00000001f);
             else
                 yield return new WaitForSecondsRealtime(0);
@@ -497,7 +497,7 @@ public class PlayUi : MonoBehaviour
             LevelSlider.value = PlayerPrefs.GetInt("CurrentLevelScore") + ResultDistanceCover + KillScore;
         }
 
-        if (!st)
+        if (!IsDirectResult)
             yield return new WaitForSecondsRealtime(0.1f);
         else
             yield return new WaitForSecondsRealtime(0);
@@ -514,7 +514,7 @@ public class PlayUi : MonoBehaviour
                 LevelSlider.value += i;
             }
 
-            if (!st)
+            if (!IsDirectResult)
                 yield return new WaitForSecondsRealtime(0.00000001f);
             else
                 yield return new WaitForSecondsRealtime(0);
@@ -567,7 +567,7 @@ public class PlayUi : MonoBehaviour
 
         AdsManager.Instance.ShowInterstitial();
 
-        st = false;
+        IsDirectResult = false;
     }
 
     public void AdRewardedOrNotCo(string result)
@@ -659,7 +659,7 @@ public class PlayUi : MonoBehaviour
 
     public void directResultShow()
     {
-        st = true;
+        IsDirectResult = true;
     }
 
     public void keyrewardedpanelClosed()

@@ -73,9 +73,9 @@ public class DailyRewardHandler : MonoBehaviour
 
 
 
-        System.TimeSpan diff3 = System.DateTime.Now.Subtract(oldDate);
+        System.TimeSpan diff = System.DateTime.Now.Subtract(oldDate);
 
-        if (diff3.Days >= 1)
+        if (diff.Days >= 1)
         {
 
             CollectDailyRewardObj.SetActive(true);
@@ -130,8 +130,7 @@ public class DailyRewardHandler : MonoBehaviour
     public void CollectDailyReward()
     {
         Debug.Log("New Reward!");
-        string yo = System.Convert.ToString(System.DateTime.Now);
-        PlayerPrefs.SetString("PlayDate", yo);
+        PlayerPrefs.SetString("PlayDate", System.Convert.ToString(System.DateTime.Now));
 
         if (PlayerPrefs.GetInt("Day") == 1)
         {
