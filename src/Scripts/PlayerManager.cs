@@ -115,10 +115,10 @@ public class PlayerManager : MonoBehaviour {
         else  
         if (other.CompareTag("DoubleBulletP"))
         {
-             PlayerSliderMovement bltsctime = (PlayerSliderMovement)  FindObjectOfType(typeof(PlayerSliderMovement));
-							bltsctime.StopCoroutine("BulletShootsCo");
+             PlayerSliderMovement slidermovement = (PlayerSliderMovement)  FindObjectOfType(typeof(PlayerSliderMovement));
+							slidermovement.StopCoroutine("BulletShootsCo");
 
-			    bltsctime.StartCoroutine("BulletShootsCo");
+			    slidermovement.StartCoroutine("BulletShootsCo");
 				Destroy(other.gameObject);
         }
 
@@ -153,9 +153,9 @@ public class PlayerManager : MonoBehaviour {
 		 else  
         if (other.CompareTag("BoostP"))
         {
-			Boost Mag = (Boost)  FindObjectOfType(typeof(Boost));
+			Boost boost = (Boost)  FindObjectOfType(typeof(Boost));
 
-			if(Mag == null)
+			if(boost == null)
 			{
 				Instantiate(Resources.Load("Boost"), transform.position, Quaternion.Euler(0f,0f,0f));
 			}
@@ -181,11 +181,11 @@ public class PlayerManager : MonoBehaviour {
 				Destroy(Mag.gameObject);
 			}
 
-					Boost MagnrBost = (Boost)  FindObjectOfType(typeof(Boost));
+					Boost boost = (Boost)  FindObjectOfType(typeof(Boost));
 
-			if(MagnrBost != null)
+			if(boost != null)
 			{
-				Destroy(MagnrBost.gameObject);
+				Destroy(boost.gameObject);
 			}
 
 		NoCollision.SetActive(false);
@@ -194,8 +194,8 @@ public class PlayerManager : MonoBehaviour {
 						Instantiate(Resources.Load("ExplosionSfx"), new Vector3(transform.position.x, transform.position.y+1f , transform.position.z), Quaternion.Euler(0f,0f,0f));
 
 
-		GameObject PLayer = GameObject.FindGameObjectWithTag("Player");
-		PLayer.SetActive(false);
+		GameObject Player = GameObject.FindGameObjectWithTag("Player");
+		Player.SetActive(false);
         }
 
 	
@@ -236,10 +236,10 @@ public class PlayerManager : MonoBehaviour {
 
         else if (other.CompareTag("DoubleBulletP"))
         {
-             PlayerSliderMovement bltsctime = (PlayerSliderMovement)  FindObjectOfType(typeof(PlayerSliderMovement));
-							bltsctime.StopCoroutine("BulletShootsCo");
+             PlayerSliderMovement slidermovement = (PlayerSliderMovement)  FindObjectOfType(typeof(PlayerSliderMovement));
+							slidermovement.StopCoroutine("BulletShootsCo");
 
-			    bltsctime.StartCoroutine("BulletShootsCo");
+			    slidermovement.StartCoroutine("BulletShootsCo");
 				Destroy(other.gameObject);
         }
 
@@ -270,9 +270,9 @@ public class PlayerManager : MonoBehaviour {
 		
 		 else if (other.CompareTag("BoostP"))
         {
-			Boost Mag = (Boost)  FindObjectOfType(typeof(Boost));
+			Boost boost = (Boost)  FindObjectOfType(typeof(Boost));
 
-			if(Mag == null)
+			if(boost == null)
 			{
 				Instantiate(Resources.Load("Boost"), transform.position, Quaternion.Euler(0f,0f,0f));
 			}
