@@ -44,12 +44,12 @@ public class HeliEnemy : MonoBehaviour {
 		yield return new WaitForSeconds (InitialWaitTime);
 		while (true) {
 			yield return new WaitForSeconds (FireRate);
-			FireTankBullet (); 
+			FireMissiles (); 
 		}
 	}
 
 
-	void FireTankBullet(){
+	void FireMissiles(){
 		HeliMessileLeft.transform.position = HeliMessileInsPointLeft.transform.position;
 		HeliMessileRight.transform.position = HeliMessileInsPointRight.transform.position;
 
