@@ -47,42 +47,42 @@ public class EnemyVehiclePooling : MonoBehaviour
             gameobject.SetActive(false);
             Lane1List.Add(gameobject);
         }
-        foreach (GameObject vehicle1 in LaneData)
+        foreach (GameObject vehicle in LaneData)
         {
-            GameObject gameobject = (GameObject)Instantiate(vehicle1);
+            GameObject gameobject = (GameObject)Instantiate(vehicle);
             gameobject.transform.position = new Vector2(-2.14f, 15);
             gameobject.GetComponent<EnemyVehicle>().ResetMe(-2.14f, 15);
             gameobject.SetActive(false);
             Lane2List.Add(gameobject);
         }
-        foreach (GameObject vehicle2 in LaneData)
+        foreach (GameObject vehicle in LaneData)
         {
-            GameObject gameobject = (GameObject)Instantiate(vehicle2);
+            GameObject gameobject = (GameObject)Instantiate(vehicle);
             gameobject.transform.position = new Vector2(0, 15);
             gameobject.GetComponent<EnemyVehicle>().ResetMe(0, 15);
             gameobject.SetActive(false);
             Lane3List.Add(gameobject);
         }
-        foreach (GameObject vehicle3 in LaneData)
+        foreach (GameObject vehicle in LaneData)
         {
-            GameObject gameobject = (GameObject)Instantiate(vehicle3);
+            GameObject gameobject = (GameObject)Instantiate(vehicle);
             gameobject.transform.position = new Vector2(2.14f, 15);
             gameobject.GetComponent<EnemyVehicle>().ResetMe(2.14f, 15);
             gameobject.SetActive(false);
             Lane4List.Add(gameobject);
         }
-        foreach (GameObject vehicle4 in LaneData)
+        foreach (GameObject vehicle in LaneData)
         {
-            GameObject gameobject = (GameObject)Instantiate(vehicle4);
+            GameObject gameobject = (GameObject)Instantiate(vehicle);
             gameobject.transform.position = new Vector2(4.2f, 15);
             gameobject.GetComponent<EnemyVehicle>().ResetMe(4.2f, 15);
             gameobject.SetActive(false);
             Lane5List.Add(gameobject);
         }
 
-        foreach (GameObject vehicle5 in LaneData)
+        foreach (GameObject vehicle in LaneData)
         {
-            Destroy(vehicle5);
+            Destroy(vehicle);
         }
 
         if (PlayerPrefs.GetString("IsPlayTutorial").Equals("Yes"))
@@ -99,7 +99,7 @@ public class EnemyVehiclePooling : MonoBehaviour
     public IEnumerator startinsvehicle()
     {
         int[] RandomLaneNumberForStart = new int[5];
-        float ran = UnityEngine.Random.value;
+        float ran = Random.value;
         if (ran <= 0.25f)
         {
             RandomLaneNumberForStart[0] = 4;
@@ -569,7 +569,7 @@ public class EnemyVehiclePooling : MonoBehaviour
                             if (!BigEnemyTank1.activeInHierarchy)
                             {
                                 OnBigEnemyImage("Tank1");
-                                playui.IncomingDangerEnemyLevelText.GetComponent<UnityEngine.UI.Text>().text = "Battle Tank Level " + PlayerPrefs.GetInt("Tank1Level").ToString();
+                                playui.IncomingDangerEnemyLevelText.text = "Battle Tank Level " + PlayerPrefs.GetInt("Tank1Level").ToString();
                                 playui.IncomingDanger.SetActive(true);
                             }
                         }
@@ -578,7 +578,7 @@ public class EnemyVehiclePooling : MonoBehaviour
                             if (!BigEnemyTank2.activeInHierarchy)
                             {
                                 OnBigEnemyImage("Tank2");
-                                playui.IncomingDangerEnemyLevelText.GetComponent<UnityEngine.UI.Text>().text = "Fighting Tank Level " + PlayerPrefs.GetInt("Tank2Level").ToString();
+                                playui.IncomingDangerEnemyLevelText.text = "Fighting Tank Level " + PlayerPrefs.GetInt("Tank2Level").ToString();
                                 playui.IncomingDanger.SetActive(true);
                             }
                         }
@@ -587,7 +587,7 @@ public class EnemyVehiclePooling : MonoBehaviour
                             if (!BigEnemyHeli.activeInHierarchy)
                             {
                                 OnBigEnemyImage("Heli");
-                                playui.IncomingDangerEnemyLevelText.GetComponent<UnityEngine.UI.Text>().text = "Chooper Level " + PlayerPrefs.GetInt("HelicopterLevel").ToString();
+                                playui.IncomingDangerEnemyLevelText.text = "Chooper Level " + PlayerPrefs.GetInt("HelicopterLevel").ToString();
                                 playui.IncomingDanger.SetActive(true);
                             }
                         }
@@ -596,12 +596,12 @@ public class EnemyVehiclePooling : MonoBehaviour
                             if (!BigEnemyVan.activeInHierarchy)
                             {
                                 OnBigEnemyImage("Van");
-                                playui.IncomingDangerEnemyLevelText.GetComponent<UnityEngine.UI.Text>().text = "Military Van Level " + PlayerPrefs.GetInt("VanLevel").ToString();
+                                playui.IncomingDangerEnemyLevelText.text = "Military Van Level " + PlayerPrefs.GetInt("VanLevel").ToString();
                                 playui.IncomingDanger.SetActive(true);
                             }
                         }
                         playui.StopCountingDistance = true;
-                        playui.DistanceCoverText.GetComponent<UnityEngine.UI.Text>().enabled = false;
+                        playui.DistanceCoverText.enabled = false;
                         playui.PlayCoinImageObj.SetActive(false);
                     }
                 }
